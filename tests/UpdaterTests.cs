@@ -76,7 +76,7 @@ namespace LiveUpdater
             {
                 try
                 {
-                    for (int i = 0; i < 300 && !File.Exists(file); i++)
+                    for (int i = 0; i < 300 && !(File.Exists(file) && new FileInfo(file).Length > 0); i++)
                     {
                         Thread.Sleep(100);
                     }
