@@ -72,7 +72,13 @@ namespace LiveUpdater
             string dirPath = Path.Combine(NewDir(), "app");
             string arg = Convert.ToBase64String(Encoding.UTF8.GetBytes("ZipFile=" + MakeZip() + "&DirPath=" + dirPath));
             string file = Path.Combine(dirPath, "sub", "b.txt");
-            using (Process process = Process.Start("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LiveUpdater.exe") + "\" " + arg))
+            string home = NewDir();
+            string update = Path.Combine(home, "Telveria", "Telveria Cal", "Update");
+            Directory.CreateDirectory(update);
+            File.Copy(MakeZip(), Path.Combine(update, "UpdatePackageInfo.zip"));
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LiveUpdater.exe") + "\" " + arg) { UseShellExecute = false };
+            info.EnvironmentVariables["HOME"] = home;
+            using (Process process = Process.Start(info))
             {
                 try
                 {
@@ -81,6 +87,7 @@ namespace LiveUpdater
                         Thread.Sleep(100);
                     }
                     Assert.Equal("content of sub/b.txt", File.ReadAllText(file));
+                    Assert.True(File.Exists(Path.Combine(update, "UpdatePackageInfo", "a.txt")));
                 }
                 finally
                 {
