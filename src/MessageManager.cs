@@ -7,8 +7,8 @@ namespace LiveUpdater
     {
         public static string GetMessage(string messageID)
         {
-            CultureInfo currentCultrue = Thread.CurrentThread.CurrentUICulture;
-            string message = Properties.Resources.ResourceManager.GetString(messageID, currentCultrue);
+            CultureInfo currentCulture = Thread.CurrentThread.CurrentUICulture;
+            string message = Properties.Resources.ResourceManager.GetString(messageID, currentCulture);
             if (message == null)
             {
                 message = string.Empty;

@@ -17,7 +17,7 @@ namespace LiveUpdater
         static extern bool ShowWindowAsync(IntPtr hWnd, int cmdShow);
         [DllImport("User32.dll")]
         static extern bool SetForegroundWindow(IntPtr hWnd);
-        const int WS_SHOWNORMAL = 1;
+        const int SW_SHOWNORMAL = 1;
 
         [STAThread]
         static void Main(string[] args)
@@ -29,8 +29,8 @@ namespace LiveUpdater
                 if (args.Length == 1)
                 {
                     String paraStr = args[0];
-                    Byte[] sourceIdByte = Convert.FromBase64String(paraStr);
-                    paraStr = System.Text.Encoding.Default.GetString(sourceIdByte);
+                    Byte[] paraBytes = Convert.FromBase64String(paraStr);
+                    paraStr = System.Text.Encoding.Default.GetString(paraBytes);
                     string[] paraArray = paraStr.Split('&', '=');
                     Dictionary<string, string> objargs = new Dictionary<string, string>();
                     for (int i = 0; i < paraArray.Length; i += 2)
@@ -73,7 +73,7 @@ namespace LiveUpdater
 
         public static void HandleRunningInstance(Process instance)
         {
-            ShowWindowAsync(instance.MainWindowHandle, WS_SHOWNORMAL);              //显示 
+            ShowWindowAsync(instance.MainWindowHandle, SW_SHOWNORMAL);              //显示 
             SetForegroundWindow(instance.MainWindowHandle);                       //将其窗口调至最前面 
         } 
     }
