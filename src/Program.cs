@@ -23,7 +23,7 @@ namespace LiveUpdater
         static void Main(string[] args)
         {
             
-            bool res = Zip.Uncompress(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Telveria", "Telveria Cal", "Update", "UpdatePackageInfo.zip"));
+            Zip.Uncompress(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Telveria", "Telveria Cal", "Update", "UpdatePackageInfo.zip"));
             if (args.Length == 1)
             {
                 if (args.Length == 1)

@@ -15,8 +15,7 @@ namespace LiveUpdater
             try
             {
                 SystemEx.ICEZipLib.ZipHelper zipHelper = new SystemEx.ICEZipLib.ZipHelper();
-                bool result = zipHelper.Extract(zipFile, "", dirPath);
-                return result;
+                return zipHelper.Extract(zipFile, "", dirPath);
             }
             catch
             {
@@ -35,8 +34,7 @@ namespace LiveUpdater
             {
                 string dirPath = zipFile.Substring(0, zipFile.LastIndexOf("."));
                 SystemEx.ICEZipLib.ZipHelper zipHelper = new SystemEx.ICEZipLib.ZipHelper();
-                bool result = zipHelper.Extract(zipFile, "", dirPath);
-                return result;
+                return zipHelper.Extract(zipFile, "", dirPath);
             }
             catch
             {
